@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace HelloRIAServices
 {
@@ -46,9 +44,9 @@ namespace HelloRIAServices
             try
             {
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
-                // Double quotes become single quotes and CRLF becomes a literal \n, so the text
+                // Double quotes become single quotes and line breaks become a literal \n, so the text
                 // can sit inside the double-quoted script string below.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", "\\n");
+                errorMsg = errorMsg.Replace('"', '\'').Replace(Environment.NewLine, "\\n");
 
                 System.Windows.Browser.HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
             }

@@ -4,7 +4,6 @@ namespace HelloRIAServices.Web {
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using System.Windows.Ria.Data;
-    using System.Web.Ria.Data;
 
     /// <summary>
     /// The client-side domain context for the Northwind domain service.
