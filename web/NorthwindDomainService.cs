@@ -50,14 +50,17 @@ namespace HelloRIAServices.Web {
                 command.CommandText = sql;
                 command.Parameters.AddRange(parameters);
                 using (SqliteDataReader reader = command.ExecuteReader()) {
+                    // Each column fills the property of its name; a NULL leaves it null.
+                    PropertyInfo[] properties = new PropertyInfo[reader.FieldCount];
+                    for (int i = 0; i < reader.FieldCount; i++) {
+                        properties[i] = typeof(T).GetProperty(reader.GetName(i));
+                    }
                     while (reader.Read()) {
                         T entity = new T();
-                        // Each column fills the property of its name; a NULL leaves it null.
                         for (int i = 0; i < reader.FieldCount; i++) {
-                            PropertyInfo property = typeof(T).GetProperty(reader.GetName(i));
                             if (!reader.IsDBNull(i)) {
-                                Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                                property.SetValue(entity, Convert.ChangeType(reader.GetValue(i), type, CultureInfo.InvariantCulture));
+                                Type type = Nullable.GetUnderlyingType(properties[i].PropertyType) ?? properties[i].PropertyType;
+                                properties[i].SetValue(entity, Convert.ChangeType(reader.GetValue(i), type, CultureInfo.InvariantCulture));
                             }
                         }
                         entities.Add(entity);

@@ -106,10 +106,10 @@ namespace System.Windows.Ria.Data {
         /// Loads the operation's entities, narrowed by the query when there is one, and merges them into the lists.
         /// </summary>
         protected void Load(string operationName, IDictionary<string, object> parameters, IQueryable query, MergeOption mergeOption, object userState) {
-            IEnumerable loaded = this.domainClient.Query(operationName, parameters, this.Entities.EntityTypes);
+            List<Entity> results = this.domainClient.Query(operationName, parameters, this.Entities.EntityTypes);
+            IEnumerable loaded = results;
             if (query != null) {
                 // The composed query runs over what the service returned in place of its empty root.
-                List<Entity> results = (List<Entity>)loaded;
                 Entity[] root = (Entity[])Array.CreateInstance(query.ElementType, results.Count);
                 results.CopyTo(root);
                 loaded = query.Provider.CreateQuery(new RootReplacer(Queryable.AsQueryable((IEnumerable)root)).Visit(query.Expression));
