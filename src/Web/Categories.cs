@@ -119,13 +119,9 @@ namespace HelloRIAServices.Web {
         }
         
         private bool FilterProducts(Products entity) {
-            int? productCategoryId = entity.CategoryID;
-            int categoryId = this.CategoryID;
             // Membership follows the foreign key. A product whose CategoryID is null never
-            // belongs, even to a category with ID 0: null gives GetValueOrDefault() 0, which
-            // equals 0, but HasValue is false.
-            return ((productCategoryId.GetValueOrDefault() == categoryId) 
-                        && productCategoryId.HasValue);
+            // belongs, even to a category with ID 0: a null CategoryID equals no key.
+            return (entity.CategoryID == this.CategoryID);
         }
         
         /// <summary>

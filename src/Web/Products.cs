@@ -83,13 +83,9 @@ namespace HelloRIAServices.Web {
                 return this._categoryID;
             }
             set {
-                Nullable<int> oldValue = this._categoryID;
-                Nullable<int> newValue = value;
-                // This is a change if the values differ or only one side is null. Null and 0 have
-                // equal defaults but different HasValue, so moving between them still counts as a
-                // change.
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                // This is a change if the values differ or only one side is null, so moving between
+                // null and 0 still counts as a change.
+                if ((this._categoryID != value)) {
                     // Validation runs before Changing is raised and before the field is written,
                     // so a rejected value leaves the old one in place.
                     this.ValidateProperty("CategoryID", value);
@@ -167,10 +163,7 @@ namespace HelloRIAServices.Web {
                 return this._reorderLevel;
             }
             set {
-                Nullable<short> oldValue = this._reorderLevel;
-                Nullable<short> newValue = value;
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                if ((this._reorderLevel != value)) {
                     this.ValidateProperty("ReorderLevel", value);
                     this.RaiseDataMemberChanging("ReorderLevel");
                     this._reorderLevel = value;
@@ -185,10 +178,7 @@ namespace HelloRIAServices.Web {
                 return this._supplierID;
             }
             set {
-                Nullable<int> oldValue = this._supplierID;
-                Nullable<int> newValue = value;
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                if ((this._supplierID != value)) {
                     this.ValidateProperty("SupplierID", value);
                     this.RaiseDataMemberChanging("SupplierID");
                     this._supplierID = value;
@@ -203,10 +193,7 @@ namespace HelloRIAServices.Web {
                 return this._unitPrice;
             }
             set {
-                Nullable<decimal> oldValue = this._unitPrice;
-                Nullable<decimal> newValue = value;
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                if ((this._unitPrice != value)) {
                     this.ValidateProperty("UnitPrice", value);
                     this.RaiseDataMemberChanging("UnitPrice");
                     this._unitPrice = value;
@@ -221,10 +208,7 @@ namespace HelloRIAServices.Web {
                 return this._unitsInStock;
             }
             set {
-                Nullable<short> oldValue = this._unitsInStock;
-                Nullable<short> newValue = value;
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                if ((this._unitsInStock != value)) {
                     this.ValidateProperty("UnitsInStock", value);
                     this.RaiseDataMemberChanging("UnitsInStock");
                     this._unitsInStock = value;
@@ -239,10 +223,7 @@ namespace HelloRIAServices.Web {
                 return this._unitsOnOrder;
             }
             set {
-                Nullable<short> oldValue = this._unitsOnOrder;
-                Nullable<short> newValue = value;
-                if (((oldValue.GetValueOrDefault() != newValue.GetValueOrDefault()) 
-                            || (oldValue.HasValue != newValue.HasValue))) {
+                if ((this._unitsOnOrder != value)) {
                     this.ValidateProperty("UnitsOnOrder", value);
                     this.RaiseDataMemberChanging("UnitsOnOrder");
                     this._unitsOnOrder = value;
@@ -253,12 +234,9 @@ namespace HelloRIAServices.Web {
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId="0", Justification="The entity cannot be null otherwise this filter would not be called.")]
         private bool FilterCategories(Categories entity) {
-            int categoryId = entity.CategoryID;
-            Nullable<int> productCategoryId = this.CategoryID;
             // A category matches only when this product's CategoryID has a value equal to the
             // category's key. A null CategoryID matches no category, not even one with ID 0.
-            return ((categoryId == productCategoryId.GetValueOrDefault()) 
-                        && productCategoryId.HasValue);
+            return (entity.CategoryID == this.CategoryID);
         }
         
         /// <summary>
