@@ -99,7 +99,7 @@ namespace HelloRIAServices.Web {
         public void LoadCategories(IQueryable<Categories> query, MergeOption mergeOption, object userState) {
             // "GetCategories" names the operation on the domain service and must match it. The
             // parameters are null because that operation takes none.
-            this.Load("GetCategories", (IDictionary<string, object>)null, query as IQueryable, mergeOption, userState);
+            this.Load("GetCategories", null, query, mergeOption, userState);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace HelloRIAServices.Web {
         [LoadMethodAttribute(typeof(Products))]
         public void LoadProducts(IQueryable<Products> query, MergeOption mergeOption, object userState) {
             // "GetProducts" must match the service operation name; it takes no parameters.
-            this.Load("GetProducts", (IDictionary<string, object>)null, query as IQueryable, mergeOption, userState);
+            this.Load("GetProducts", null, query, mergeOption, userState);
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace HelloRIAServices.Web {
             parameters.Add("categoryId", categoryId);
             // Results merge into the shared Products list. Products left there from an earlier
             // category stay unless the caller clears the list first.
-            this.Load("GetProductsByCategory", parameters, query as IQueryable, mergeOption, userState);
+            this.Load("GetProductsByCategory", parameters, query, mergeOption, userState);
         }
 
         /// <summary>
