@@ -83,13 +83,13 @@ namespace System.Windows {
                     ? child.Name.NamespaceName.Substring("clr-namespace:".Length).Split(';')[0] : "System.Windows.Controls";
                 UIElement created = (UIElement)Activator.CreateInstance(typeof(Application).Assembly.GetType(ns + "." + child.Name.LocalName, true));
                 foreach (XAttribute attribute in child.Attributes()) {
-                    EventInfo handled = created.GetType().GetEvent(attribute.Name.LocalName);
+                    EventInfo eventInfo = created.GetType().GetEvent(attribute.Name.LocalName);
                     if (attribute.Name == XamlName) {
                         ((FrameworkElement)component).Names[attribute.Value] = created;
                     }
-                    else if (handled != null) {
+                    else if (eventInfo != null) {
                         // An event attribute names the component's handler method.
-                        handled.AddEventHandler(created, Delegate.CreateDelegate(handled.EventHandlerType, component, attribute.Value));
+                        eventInfo.AddEventHandler(created, Delegate.CreateDelegate(eventInfo.EventHandlerType, component, attribute.Value));
                     }
                 }
                 if (parent is StackPanel panel) {
